@@ -12,8 +12,8 @@ namespace SailPlayPlugin
         #region Public methods
 
         /// <summary>
-        /// Starts the integration; what it subscribes to goes onto <paramref name="subscriptions"/>,
-        /// for the caller to dispose.
+        /// Starts the integration and writes its startup message. It subscribes to nothing on the host,
+        /// so it pushes nothing onto <paramref name="subscriptions"/>.
         /// </summary>
         public static void Run(Stack<IDisposable> subscriptions, string projectName, string releaseType,
             string releaseVersion)
