@@ -43,7 +43,7 @@ namespace Plugin.Tests
         }
 
         [Fact]
-        public void IikoSinkKeepsOnlyInformationAndError()
+        public void IikoSinkWritesFatalAsErrorAndLowerLevelsAsWarnings()
         {
             var logger = new LoggerConfiguration().MinimumLevel.Verbose().WriteTo.IikoSink().CreateLogger();
             logger.Verbose("v");
@@ -56,7 +56,7 @@ namespace Plugin.Tests
 
             Assert.Equal(new[]
             {
-                "Warn: v", "Warn: d", "Info: i", "Warn: w", "Error: e1 (TimeoutException)", "Error: e2", "Warn: f"
+                "Warn: v", "Warn: d", "Info: i", "Warn: w", "Error: e1 (TimeoutException)", "Error: e2", "Error: f (TimeoutException)"
             }, lines);
         }
 

@@ -20,11 +20,11 @@ namespace Plugin.LogEventSinks
         public void Emit(LogEvent logEvent)
         {
             var renderMessage = logEvent.RenderMessage(_formatProvider);
-            // Only Error and Information keep their level; Verbose, Debug, Warning and Fatal are
-            // all written as warnings, and an exception is passed on only for Error.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Error and Fatal are written as errors with their exception, Information as info;
+            // Verbose, Debug and Warning are all written as warnings.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
                 PluginContext.Log.Error(renderMessage, logEvent.Exception);
-            else if (logEvent.Level == LogEventLevel.Error)
+            else if (logEvent.Level >= LogEventLevel.Error)
                 PluginContext.Log.Error(renderMessage);
             else if (logEvent.Level == LogEventLevel.Information)
                 PluginContext.Log.Info(renderMessage);
