@@ -11,7 +11,6 @@ using Sentry;
 using Serilog;
 using Serilog.Events;
 using Serilog.Sinks.Http;
-using IHttpClient = Serilog.Sinks.Http.IHttpClient;
 
 namespace Plugin
 {
@@ -68,7 +67,7 @@ namespace Plugin
                 .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
                 .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Http(
-                    $"{Consts.ElkUrl}",
+                    Consts.ElkUrl,
                     queueLimitBytes: null,
                     textFormatter: null,
                     batchFormatter: null,
